@@ -19,7 +19,7 @@ public class GameOverLiteMenu : Window2
 
     public tk2dTextMesh infoLabel1;
 
-    private GameOverLiteMenuParams param;
+    private GameOverMenuParams param;
 
     /// <summary>
     /// Reads param, so it relies on ProcessOpen having assigned it before the window is enabled;
@@ -102,7 +102,7 @@ public class GameOverLiteMenu : Window2
         Debug.Log("GameOverSingleMenu.ProcessOpen");
         Debug.Log("---parameters:" + parameters);
 
-        param = (GameOverLiteMenuParams)parameters;
+        param = (GameOverMenuParams)parameters;
 
 
         Debug.Log("---param:" + param);

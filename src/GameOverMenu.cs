@@ -75,6 +75,7 @@ public class GameOverMenu : Window2
         playAgainButton.inputAction += OnInputAction;
 
         mainMenuButton.inputAction += OnInputAction;
+        facebookShareButton.inputAction += OnInputAction;
 
         // CHECK ACHIEVEMENTS
         AchievementManager.GetInstance().ProcessRecordedAchievements();
@@ -158,6 +159,7 @@ public class GameOverMenu : Window2
         playAgainButton.inputAction -= OnInputAction;
 
         mainMenuButton.inputAction -= OnInputAction;
+        facebookShareButton.inputAction -= OnInputAction;
     }
 
     private void OnInputAction(InputElement target, InputElement.InputAction action, IInput input)
@@ -194,8 +196,6 @@ public class GameOverMenu : Window2
             else if (target == facebookShareButton)
             {
 
-                // facebookShareButton is never subscribed in Enable, so this branch is reached
-                // only if it is wired elsewhere.
                 FacebookWrapper.ShowWallPostDialog();
             }
         }

@@ -75,7 +75,7 @@ public class MainLiteMenu : Window2
 		rightSelectButton.inputAction += OnInputAction;
 		
 		AlertGroupDefinition mainMenuAlerts = new AlertGroupDefinition();
-		if(GameSettings.instance.definition.GetAlert(out mainMenuAlerts, "MainMenu"))
+		if(GameSettings.instance.definition.GetAlert(ref mainMenuAlerts, "MainMenu"))
 		{
 			Alerts.TryTriggerAlert(mainMenuAlerts);	
 		}
@@ -168,7 +168,7 @@ public class MainLiteMenu : Window2
 				
 				Debug.Log("mpLeft:" + pLeft);
 				
-				if(pLeft == 110)
+				if(pLeft > 0)
 				{                                            
 					// One match is spent before the scene loads, so leaving the game early does
 					// not refund it.

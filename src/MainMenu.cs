@@ -119,7 +119,7 @@ public class MainMenu : Window2
 		GamenetAPI.GamenetClientAPI.OnUserLoginStateChange += OnUserLoginStateChange;
 		
 		AlertGroupDefinition mainMenuAlerts = new AlertGroupDefinition();
-		if(GameSettings.instance.definition.GetAlert(out mainMenuAlerts, "MainMenu"))
+		if(GameSettings.instance.definition.GetAlert(ref mainMenuAlerts, "MainMenu"))
 		{
 			Alerts.TryTriggerAlert(mainMenuAlerts);	
 		}
@@ -389,7 +389,7 @@ public class MainMenu : Window2
 		
 		// The unlock is tracked only if the settings define the "Profile_UnlockMonkey" item. The
 		// currency used goes in stringParamOne and the monkey id in intParamOne.
-		if(GameSettings.instance.definition.GetRawplotItem(out r, "Profile_UnlockMonkey"))
+		if(GameSettings.instance.definition.GetRawplotItem(ref r, "Profile_UnlockMonkey"))
 		{
 			r.stringParamOne = unlockType;
 			r.intParamOne = curProfile.id.ToString();

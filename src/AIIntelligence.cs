@@ -1,0 +1,7 @@
+public enum AIIntelligence
+{
+	TRAINING,
+	EASY,
+	MEDIUM,
+	HARD
+}

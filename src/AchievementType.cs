@@ -1,0 +1,10 @@
+public enum AchievementType
+{
+	FIRST_WIN,
+	UNTOUCHABLE,
+	HOT_STREAK_1,
+	HOT_STREAK_2,
+	HOT_STREAK_3,
+	HOT_STREAK_4,
+	HOT_STREAK_5
+}

@@ -1,0 +1,5 @@
+public enum AlertMenuButtonConfig
+{
+	OK,
+	YESNO
+}

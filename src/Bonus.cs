@@ -1,0 +1,5 @@
+public class Bonus
+{
+	public BonusType type;
+	public int turnsLeft;
+}

@@ -1,0 +1,3 @@
+public class CustomiseMenuParams : Window2Params
+{
+}

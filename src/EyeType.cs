@@ -1,0 +1,5 @@
+public enum EyeType
+{
+	DEFAULT,
+	ANGRY_THIN
+}

@@ -1,0 +1,8 @@
+public enum MonkeyType
+{
+	BROWN,
+	GOLDEN,
+	SILVER,
+	RED,
+	BLUE
+}

@@ -1,0 +1,5 @@
+public enum MouthType
+{
+	SMILE,
+	WRY
+}

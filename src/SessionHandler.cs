@@ -1,0 +1,6 @@
+using System;
+
+public class SessionHandler
+{
+	public static event Action onNewSession;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class StaticScript : MonoBehaviour
+{
+	void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+}

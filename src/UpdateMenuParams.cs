@@ -1,0 +1,4 @@
+public class UpdateMenuParams : Window2Params
+{
+	public AlertMenu.ClickAction finishedFunc;
+}

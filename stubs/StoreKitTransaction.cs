@@ -1,0 +1,5 @@
+// Stand-in for the app-store plugin's record of a completed purchase.
+public class StoreKitTransaction
+{
+	public string productIdentifier;
+}

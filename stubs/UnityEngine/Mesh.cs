@@ -1,0 +1,27 @@
+// Stand-in for the Unity engine's Mesh: holds the arrays; nothing is drawn.
+namespace UnityEngine
+{
+	public class Mesh : Object
+	{
+		public Vector3[] vertices = new Vector3[0];
+		public Vector2[] uv = new Vector2[0];
+		public Color[] colors = new Color[0];
+		public int[] triangles = new int[0];
+
+		public void Clear()
+		{
+			vertices = new Vector3[0];
+			uv = new Vector2[0];
+			colors = new Color[0];
+			triangles = new int[0];
+		}
+
+		public void Optimize()
+		{
+		}
+
+		public void RecalculateBounds()
+		{
+		}
+	}
+}

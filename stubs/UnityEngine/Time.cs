@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine's Time: simulated time, advanced by Host.Step.
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float deltaTime { get; internal set; }
+
+		public static float time { get; internal set; }
+	}
+}
