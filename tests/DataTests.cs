@@ -100,21 +100,6 @@ public class DataTests
 	}
 
 	[Fact]
-	public void SettingsOlderThanRefreshAreReadAgain()
-	{
-		int updates = 0;
-		Action counter = () => updates++;
-		GameSettings.gameSettingsUpdated += counter;
-		GameSettings settings = GameSettings.instance;
-		Host.Step(400);
-		Assert.True(settings.secondsSinceLastUpdate > 300);
-		settings.RefreshGameSettings();
-		GameSettings.gameSettingsUpdated -= counter;
-		Assert.Equal(0, settings.secondsSinceLastUpdate);
-		Assert.Equal(1, updates);
-	}
-
-	[Fact]
 	public void ImpressionTracksOnceAndRemovesItself()
 	{
 		RawplotImpression known = new GameObject("Known").AddComponent<RawplotImpression>();

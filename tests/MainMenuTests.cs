@@ -63,6 +63,25 @@ public class MainMenuTests
 	}
 	
 	[Fact]
+	public void EnableTriggersTheMainMenuAlertAndRereadsOldSettings()
+	{
+		GameSettingsDefinition stale = GameSettings.instance.definition;
+		stale.isMultiplayerEnabled = false;
+		stale.alertGroups = new AlertGroupDefinition[] { new AlertGroupDefinition() { name = "MainMenu", text = "WELCOME" } };
+		MainMenu menu = Full();
+		Assert.Contains("label: WELCOME", MenuScene.log.ToString());
+		Assert.False(menu.multiplayerButton.gameObject.active);
+		
+		Host.Step(300);
+		WindowManager2.GetInstance().OpenWindow("OptionsMenu");
+		MenuScene.Run(1);
+		WindowManager2.GetInstance().OpenWindow("MainMenu");
+		MenuScene.Run(1);
+		Assert.NotSame(stale, GameSettings.instance.definition);
+		Assert.True(menu.multiplayerButton.gameObject.active);
+	}
+	
+	[Fact]
 	public void ArrowsBrowseMonkeys()
 	{
 		MainMenu menu = Full();
