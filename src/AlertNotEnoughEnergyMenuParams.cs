@@ -4,5 +4,11 @@ public class AlertNotEnoughEnergyMenuParams : AlertMenuParams
 	{
 		text = "NOT ENOUGH ENERGY! GET MORE?";
 		buttonConfig = AlertMenuButtonConfig.YESNO;
+		yesFunc = OpenEnergyStore;
+	}
+
+	private void OpenEnergyStore()
+	{
+		WindowManager2.GetInstance().OpenWindow("GetEnergyMenu");
 	}
 }

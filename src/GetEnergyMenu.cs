@@ -132,6 +132,7 @@ public class GetEnergyMenu : Window2
 
     protected IEnumerator AnimateIn()
     {
+        backButton.gameObject.SetActiveRecursively(true);
         Debug.Log("---GameSettings.instance.definition.tapJoyEnabled:" + GameSettings.instance.definition.tapJoyEnabled);
         if (!GameSettings.instance.definition.tapJoyEnabled)
         {
@@ -198,8 +199,8 @@ public class GetEnergyMenu : Window2
 
     protected IEnumerator AnimateOut()
     {
-        // The back button is hidden first so it can't be pressed again during the slide-out. It is
-        // never reactivated in this class.
+        // The back button is hidden first so it can't be pressed again during the slide-out. AnimateIn
+        // shows it again on the next open.
         backButton.gameObject.SetActiveRecursively(false);
 
         iTween.MoveTo(mainPanel, iTween.Hash("x", mainPanelOutX, "islocal", true, "time", 0.4f, "easetype", iTween.EaseType.easeOutQuad));

@@ -131,6 +131,7 @@ public class GetGemsMenu : Window2
 
     protected IEnumerator AnimateIn()
     {
+        backButton.gameObject.SetActiveRecursively(true);
         if (!GameSettings.instance.definition.tapJoyEnabled)
         {
             this.freeButton.gameObject.SetActiveRecursively(false);
@@ -194,7 +195,7 @@ public class GetGemsMenu : Window2
 
     protected IEnumerator AnimateOut()
     {
-        // Hidden before the slide so back can't fire again mid-close; nothing here shows it again.
+        // Hidden before the slide so back can't fire again mid-close; AnimateIn shows it again.
         backButton.gameObject.SetActiveRecursively(false);
 
         iTween.MoveTo(mainPanel, iTween.Hash("x", mainPanelOutX, "islocal", true, "time", 0.4f, "easetype", iTween.EaseType.easeOutQuad));

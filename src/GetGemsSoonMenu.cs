@@ -74,6 +74,7 @@ public class GetGemsSoonMenu : Window2
     /// </summary>
     protected IEnumerator AnimateIn()
     {
+        backButton.gameObject.SetActiveRecursively(true);
         iTween.MoveTo(mainPanel, iTween.Hash("x", mainPanelInX, "islocal", true, "time", 0.4f, "easetype", iTween.EaseType.easeOutQuad));
         while (iTween.Count(mainPanel) > 0)
         {

@@ -29,7 +29,7 @@ public class WindowManager2 : MonoBehaviour
 	{
 		yield return null;
 		string name = startWindow;
-		if (!string.IsNullOrEmpty(GameModeSettings.overrideStartWindow))
+		if (!string.IsNullOrEmpty(GameModeSettings.overrideStartWindow) && transform.Find(GameModeSettings.overrideStartWindow) != null)
 		{
 			name = GameModeSettings.overrideStartWindow;
 			GameModeSettings.overrideStartWindow = null;
@@ -74,9 +74,10 @@ public class WindowManager2 : MonoBehaviour
 
 	public void OpenPrevious()
 	{
-		if (previousWindow != null)
+		string name = previousWindow != null ? previousWindow.name : startWindow;
+		if (!string.IsNullOrEmpty(name))
 		{
-			OpenWindow(previousWindow.name);
+			OpenWindow(name);
 		}
 	}
 

@@ -22,7 +22,7 @@ public class MainMenuTests
 	
 	static MainMenu Full()
 	{
-		return Menu<MainMenu>("SinglePlayerChallengeMenu", "MultiplayerMenu", "OptionsMenu", "CustomiseMenu", "AchievementsMenu", "GetGemsMenu");
+		return Menu<MainMenu>("SinglePlayerChallengeMenu", "MultiplayerMenu", "OptionsMenu", "CustomiseMenu", "AchievementsMenu", "GetGemsMenu", "GetEnergyMenu");
 	}
 	
 	static string Name(int id)
@@ -128,7 +128,11 @@ public class MainMenuTests
 		MenuScene.SetAmount(PlayerProfile.GetInstance().energy, 0);
 		MenuScene.Tap(menu.multiplayerButton);
 		Assert.True(MenuScene.IsOpen("Alerts", "AlertNotEnoughEnergyMenu"));
+		MenuScene.Tap(GameObject.Find("AlertNotEnoughEnergyMenu").GetComponent<AlertMenu>().yesButton);
+		Assert.True(MenuScene.IsOpen("WindowManager", "GetEnergyMenu"));
 		
+		WindowManager2.GetInstance().OpenWindow("MainMenu");
+		MenuScene.Run(1);
 		PlayerProfile.GetInstance().energy.AddAmount(1);
 		MenuScene.Tap(menu.multiplayerButton);
 		Assert.True(MenuScene.IsOpen("WindowManager", "MultiplayerMenu"));

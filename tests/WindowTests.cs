@@ -93,7 +93,7 @@ public class WindowTests
 	}
 
 	[Fact]
-	public void EnergyStoreLiteWithoutPaymentsShowsMacNoticeAndGoesBackOnceOnHeldEscape()
+	public void EnergyStoreOpenedAtStartInLiteWithoutPaymentsShowsMacNoticeAndGoesBackOnceOnHeldEscape()
 	{
 		GameSettingsDefinition settings = GameSettings.instance.definition;
 		settings.tapJoyEnabled = false;
@@ -103,11 +103,13 @@ public class WindowTests
 		GetEnergyMenu menu = Host.Layout<GetEnergyMenu>("GetEnergyMenu", 2);
 		menu.mainPanel.transform.localPosition = new Vector3(10f, 2f, 0f);
 		Window2 main = Plain("Main");
+		new GameObject("Alerts").AddComponent<WindowManager2>();
 		WindowManager2 wm = Manager(main, menu);
-		Steps(2);
+		GameModeSettings.overrideStartWindow = "GetEnergyMenu";
+		Steps(1);
 		Assert.Equal(47f, X(menu.mainPanel));
 
-		wm.OpenWindow("GetEnergyMenu");
+		Steps(1);
 		Assert.False(menu.freeButton.gameObject.active || menu.errorLabel.gameObject.active);
 		Assert.True(menu.macErrorLabel.active && menu.macDownloadNow.active);
 		Assert.Equal("GET THE FULL GAME", menu.macInfo2.text);
@@ -165,21 +167,26 @@ public class WindowTests
 	}
 
 	[Fact]
-	public void GemsSoonSlidesInAndBackReturns()
+	public void StoresSlideInAndBackReturnsOnEveryVisit()
 	{
-		GetGemsSoonMenu soon = Host.Layout<GetGemsSoonMenu>("GetGemsSoonMenu", 0);
-		soon.mainPanel.transform.localPosition = new Vector3(10f, 2f, 0f);
+		Window2[] stores = { Host.Layout<GetEnergyMenu>("GetEnergyMenu", 0), Host.Layout<GetGemsMenu>("GetGemsMenu", 0), Host.Layout<GetGemsSoonMenu>("GetGemsSoonMenu", 0) };
+		foreach (Window2 store in stores)
+			store.transform.Find("mainPanel").localPosition = new Vector3(10f, 2f, 0f);
 		Window2 main = Plain("Main");
-		WindowManager2 wm = Manager(main, soon);
+		WindowManager2 wm = Manager(main, stores[0], stores[1], stores[2]);
 		Steps(2);
-		wm.OpenWindow("GetGemsSoonMenu");
-		Steps(6);
-		Assert.Equal(10f, X(soon.mainPanel), 3);
+		foreach (Window2 store in stores)
+			for (int visit = 0; visit < 2; visit++)
+			{
+				wm.OpenWindow(store.name);
+				Steps(6);
+				Assert.Equal(10f, store.transform.Find("mainPanel").localPosition.x, 3);
 
-		Tap(soon.backButton);
-		Steps(6);
-		Assert.True(main.enabled && !soon.enabled);
-		Assert.Equal(47f, X(soon.mainPanel), 3);
+				Tap(store.transform.Find("backButton").GetComponent<InputElement>());
+				Steps(6);
+				Assert.True(main.enabled && !store.enabled);
+				Assert.Equal(47f, store.transform.Find("mainPanel").localPosition.x, 3);
+			}
 	}
 
 	[Fact]
