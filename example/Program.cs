@@ -15,6 +15,7 @@ public static class Program
 
 		Host.Layout<Jungle>("Jungle", 0).isFullyLoaded = full;
 		Host.Layout<BonusManager>("BonusManager", 0);
+		Host.Layout<SessionHandler>("SessionHandler", 0);
 		Host.Layout<Cave>("Cave", 5);
 
 		main = Host.Layout<WindowManager2>("WindowManager", 0);

@@ -67,6 +67,11 @@ public class BMonkey : MonoBehaviour
 		yield return anim;
 	}
 	
+	public void MoveTilesDown ()
+	{
+		if (onMoveTilesDown != null) onMoveTilesDown();
+	}
+	
 	public IEnumerator WalkTo (Vector3 target)
 	{
 		animManager.isAnimating = true;

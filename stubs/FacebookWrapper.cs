@@ -1,11 +1,13 @@
-// Stand-in for the Facebook sign-in plugin: never signed in; logs the wall post it is asked for.
+// Stand-in for the Facebook sign-in plugin: signed out unless a test sets signedIn; logs the wall post it is asked for.
 using UnityEngine;
 
 public class FacebookWrapper
 {
+	public static bool signedIn;
+	
 	public static bool IsLoggedIn()
 	{
-		return false;
+		return signedIn;
 	}
 	
 	public static void ShowWallPostDialog()

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GamenetAPI;
 using Xunit;
 
 public class GameOverTests
@@ -29,14 +30,19 @@ public class GameOverTests
 		Assert.Equal("WELL DONE!", menu.infoLabel1.text);
 		Assert.Equal(coins, profile.coins.GetAmount());
 		Assert.Equal("0", menu.energyAmount.text);
-		Assert.True(menu.gamenetMultiUnreg.gameObject.active);
+		Assert.True(menu.gamenetMultiUnreg.gameObject.active && !menu.facebookShareButton.gameObject.active);
 		foreach (string s in new string[] { "Disconnect", "TAPJOY_GAME_WIN_ACTION_ID", "interaction 2 params SERVER,,,,,1," })
 			Assert.Contains(s, MenuScene.log.ToString());
 		foreach (AchievementType a in new AchievementType[] { AchievementType.FIRST_WIN, AchievementType.UNTOUCHABLE, AchievementType.HOT_STREAK_2 })
 			Assert.True(AchievementManager.GetInstance().IsRecorded(a));
 		Assert.False(AchievementManager.GetInstance().IsRecorded(AchievementType.HOT_STREAK_3));
 		
-		menu.facebookShareButton.gameObject.active = true;
+		GamenetClientAPI.SignIn("fb7");
+		FacebookWrapper.signedIn = true;
+		WindowManager2.GetInstance().OpenWindow("GameOverMenu", new GameOverMenuParams() { gameMode = GameMode.SERVER, pos = 2, oldRating = 1200, newRating = 1188 });
+		MenuScene.Run(1);
+		Assert.True(menu.gamenetMultiLoggedIn.gameObject.active && !menu.gamenetMultiUnreg.gameObject.active);
+		Assert.Equal("-12", menu.gamenetMultiLoggedIn.changeLabel.text);
 		MenuScene.Tap(menu.facebookShareButton);
 		Assert.Contains("ShowWallPostDialog", MenuScene.log.ToString());
 		

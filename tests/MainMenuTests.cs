@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using GamenetAPI;
@@ -136,13 +135,20 @@ public class MainMenuTests
 		PlayerProfile.GetInstance().energy.AddAmount(1);
 		MenuScene.Tap(menu.multiplayerButton);
 		Assert.True(MenuScene.IsOpen("WindowManager", "MultiplayerMenu"));
+		
+		GamenetClientAPI.SignIn("fb1");
+		GameModeSettings.mode = GameMode.LOCAL;
+		WindowManager2.GetInstance().OpenWindow("MainMenu");
+		MenuScene.Run(1);
+		Assert.Contains("PlayerProfile sync", MenuScene.log.ToString());
+		MenuScene.Tap(menu.multiplayerButton);
+		Assert.Equal(GameMode.SERVER, GameModeSettings.mode);
+		Assert.Equal("Game", Application.loadedLevelName);
 	}
 	
 	[Fact]
 	public void OtherButtonsAndLoginChange()
 	{
-		FieldInfo login = typeof(GamenetClientAPI).GetField("OnUserLoginStateChange", BindingFlags.NonPublic | BindingFlags.Static);
-		login.SetValue(null, null);
 		MainMenu menu = Full();
 		InputElement[] buttons = { menu.singlePlayerButton, menu.achievementsButton, menu.shopButton, menu.optionsButton, menu.customiseButton };
 		string[] windows = { "SinglePlayerChallengeMenu", "AchievementsMenu", "GetGemsMenu", "OptionsMenu", "CustomiseMenu" };
@@ -162,7 +168,7 @@ public class MainMenuTests
 		
 		tk2dBaseSprite icon = menu.gamenetButton.GetComponent<tk2dBaseSprite>();
 		Assert.Equal(1, icon.spriteId);
-		((GamenetClientAPI.UserLoginStateChangeHandler)login.GetValue(null))(GamenetClientAPI.LoginChangeState.LOGGED_IN, new User());
+		GamenetClientAPI.SignIn(null);
 		Assert.Equal(0, icon.spriteId);
 	}
 	

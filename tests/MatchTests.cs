@@ -106,6 +106,17 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void TileDropMovesTheBoardDownOneRowOnce()
+	{
+		int complete = 0;
+		pm.onMoveTilesDownComplete += () => complete++;
+		pm.CreateTrainingPlayers(arena, m);
+		m[2].MoveTilesDown();
+		Assert.Equal(new Vector2(1, 1), arena.GetTilePosition(1, 2));
+		Assert.Equal(1, complete);
+	}
+
+	[Fact]
 	public void DeathsRankPlayersAndLookupsSeeOnlyTheLiving()
 	{
 		pm.CreateServerPlayers(arena, new[] { "7,a,0", "8,b,1", "9,c,2", "5,d,3" }, m);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using GamenetAPI;
 
 // The scenes as the program lays them out: "WindowManager" and "Alerts" managers with their windows as children.
 public static class MenuScene
@@ -10,6 +11,8 @@ public static class MenuScene
 	public static void Reset()
 	{
 		Host.Reset();
+		GamenetClientAPI.Reset();
+		FacebookWrapper.signedIn = false;
 		Console.SetOut(log = new StringWriter());
 	}
 	

@@ -59,6 +59,20 @@ public class PurchaseTests
 	}
 
 	[Fact]
+	public void ResumingAsksTheStoreAgainAndFreesAPurchaseUnderWay()
+	{
+		Host.Layout<SessionHandler>("SessionHandler", 0);
+		Start(false);
+		Assert.True(PurchaseManager.PurchaseProduct("gems10"));
+		Host.Pause(true);
+		Assert.False(PurchaseManager.PurchaseProduct("gems50"));
+		Host.Pause(false);
+		Assert.True(PurchaseManager.PurchaseProduct("gems50"));
+		Host.Step(0.1f);
+		Assert.Equal(2, log.FindAll(l => l == "list").Count);
+	}
+
+	[Fact]
 	public void PaidPurchaseSucceedsUnlessItsReceiptFailsVerification()
 	{
 		Start(false);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity player loop and scene loading: steps frames, lays out components as a scene would, clears the scene.
+// Stand-in for the Unity player loop and scene loading: steps frames, pauses and resumes the app, lays out components as a scene would, clears the scene.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -58,6 +58,12 @@ namespace UnityEngine
 			Application.loadedLevelName = string.Empty;
 		}
 
+		public static void Pause(bool paused)
+		{
+			foreach (MonoBehaviour script in Running())
+				if (IsRunning(script)) Send(script, "OnApplicationPause", paused);
+		}
+
 		public static void HoldKey(KeyCode key, bool held)
 		{
 			if (held) heldKeys.Add(key);
@@ -76,17 +82,15 @@ namespace UnityEngine
 			if (behaviour != null && behaviour.enabled && part.gameObject.active && !part.destroyed) Send(part, "OnEnable");
 		}
 
-		internal static void Send(Component target, string message)
+		internal static void Send(Component target, string message, params object[] args)
 		{
 			if (!(target is MonoBehaviour)) return;
 			for (Type type = target.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
 			{
-				MethodInfo method = type.GetMethod(message, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+				MethodInfo method = type.GetMethod(message, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.GetTypeArray(args), null);
 				if (method == null) continue;
-				if (method.ReturnType == typeof(IEnumerator))
-					((MonoBehaviour)target).StartCoroutine(((Func<IEnumerator>)Delegate.CreateDelegate(typeof(Func<IEnumerator>), target, method))());
-				else
-					((Action)Delegate.CreateDelegate(typeof(Action), target, method))();
+				IEnumerator routine = method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null) as IEnumerator;
+				if (routine != null) ((MonoBehaviour)target).StartCoroutine(routine);
 				return;
 			}
 		}
