@@ -21,12 +21,6 @@ public class Messenger : MonoBehaviour
 		GetInstance().listeners[type] = current + handler;
 	}
 	
-	public static void removeListener (GameMessageType type, Action handler)
-	{
-		Action current;
-		if (GetInstance().listeners.TryGetValue(type, out current)) GetInstance().listeners[type] = current - handler;
-	}
-	
 	public static void postMessage (GameMessageType type)
 	{
 		Action current;

@@ -82,6 +82,9 @@ public class DataTests
 		Assert.Equal("", again.stringParamOne);
 		RawplotItem unknown = new RawplotItem();
 		Assert.False(settings.GetRawplotItem(ref unknown, "NoSuchItem"));
+		GameSettingsDefinition disabled = new GameSettingsDefinition();
+		disabled.PopulateFromJSON(new JSONWrapper("{\"rawplotItems\":[{\"name\":\"Off\",\"campaignID\":1,\"interactionID\":2,\"enabled\":false}]}"));
+		Assert.False(disabled.GetRawplotItem(ref unknown, "Off"));
 		Assert.Equal(-1, unknown.campaignID);
 	}
 

@@ -7,10 +7,11 @@ public class GameOverTests
 	public GameOverTests() { MenuScene.Reset(); }
 	
 	// In the "Game" scene the match controller opens the window by name.
-	static T Open<T>(Window2Params p) where T : Window2
+	static T Open<T>(Window2Params p, System.Action<T> scene = null) where T : Window2
 	{
 		GameObject main = MenuScene.Managers();
 		T window = MenuScene.Window<T>(main, typeof(T).Name);
+		if (scene != null) scene(window);
 		MenuScene.Start(main, null);
 		WindowManager2.GetInstance().OpenWindow(typeof(T).Name, p);
 		MenuScene.Run(1);
@@ -63,8 +64,9 @@ public class GameOverTests
 	public void LiteGameOverReplaysOnlyWithEnergy()
 	{
 		MenuScene.SetAmount(PlayerProfile.GetInstance().energy, 0);
-		GameOverLiteMenu menu = Open<GameOverLiteMenu>(new GameOverMenuParams() { gameMode = GameMode.LOCAL, pos = 2 });
-		Assert.True(menu.medals[1].gameObject.active);
+		GameOverLiteMenu menu = Open<GameOverLiteMenu>(new GameOverMenuParams() { gameMode = GameMode.LOCAL, pos = 2 },
+			m => { foreach (tk2dSprite medal in m.medals) medal.gameObject.active = false; });
+		Assert.True(menu.medals[1].gameObject.active && !menu.medals[0].gameObject.active);
 		Assert.Equal("NOT BAD!", menu.infoLabel1.text);
 		
 		MenuScene.Tap(menu.playAgainButton);

@@ -34,10 +34,11 @@ public class MainMenuTests
 	{
 		PlayerCurrency coins = PlayerProfile.GetInstance().coins;
 		int granted = coins.GetAmount() + GameSettings.instance.definition.dailyBonusCoins;
+		PlayerProfile.GetInstance().energy.AddAmount(7);
 		MainMenu menu = Full();
 		
 		Assert.Equal(0f, menu.mainPanel.transform.localPosition.x);
-		Assert.Equal(PlayerProfile.GetInstance().energy.GetAmount().ToString(), menu.energyAmount.text);
+		Assert.Equal("7", menu.energyAmount.text);
 		Assert.False(menu.leftSelectButton.gameObject.active);
 		Assert.Equal(Name(0), menu.monkeyInfoPanel.nameLabel.text);
 		Assert.Equal(granted, coins.GetAmount());
@@ -95,7 +96,7 @@ public class MainMenuTests
 	}
 	
 	[Fact]
-	public void UnlockPaysOnlyWithEnoughCoins()
+	public void UnlockPaysTheChosenCurrencyOnlyWhenThereIsEnough()
 	{
 		PlayerCurrency coins = PlayerProfile.GetInstance().coins;
 		MainMenu menu = Full();
@@ -118,6 +119,16 @@ public class MainMenuTests
 		Assert.True(BMGameSettings.GetInstance().GetMonkey(1).isUnlocked);
 		Assert.False(menu.unlockButton.gameObject.active);
 		Assert.Contains("interaction 1 params coins,,,,,1,", MenuScene.log.ToString());
+		
+		MenuScene.Tap(menu.rightSelectButton);
+		int gemCost = Jungle.GetInstance().allMonkeySettings[2].gemCost;
+		MenuScene.SetAmount(PlayerProfile.GetInstance().gems, gemCost + 3);
+		MenuScene.Tap(menu.unlockButton);
+		Assert.Equal(gemCost.ToString(), choose.gemPriceText.label.text);
+		MenuScene.Tap(choose.gemsButton);
+		Assert.Equal(3, PlayerProfile.GetInstance().gems.GetAmount());
+		Assert.True(BMGameSettings.GetInstance().GetMonkey(2).isUnlocked);
+		Assert.Contains("interaction 1 params gems,,,,,2,", MenuScene.log.ToString());
 	}
 	
 	[Fact]

@@ -11,15 +11,15 @@ public class SpriteTests
 		col = new GameObject("col").AddComponent<GeekSpriteCollection>();
 		col.textureWidth = 100;
 		col.textureHeight = 50;
-		col.sprites.Add(Quad("a", 10, 20));
-		col.sprites.Add(Quad("b", 4, 6));
+		col.sprites.Add(Quad("a", 0, 0, 10, 20));
+		col.sprites.Add(Quad("b", 1, 2, 4, 6));
 	}
 
-	static Mesh Quad(string name, float w, float h)
+	static Mesh Quad(string name, float x, float y, float w, float h)
 	{
 		Mesh m = new Mesh();
 		m.name = name;
-		m.vertices = new[] { new Vector3(0, h, 0), new Vector3(w, h, 0), new Vector3(w, 0, 0), Vector3.zero };
+		m.vertices = new[] { new Vector3(x, y + h, 0), new Vector3(x + w, y + h, 0), new Vector3(x + w, y, 0), new Vector3(x, y, 0) };
 		m.uv = new[] { new Vector2(0, 1), new Vector2(1, 1), new Vector2(1, 0), Vector2.zero };
 		return m;
 	}
@@ -61,7 +61,7 @@ public class SpriteTests
 		for (int a = 0; a < 9; a++)
 		{
 			s.SwapSprite(new GeekSpriteReference("col", "b"), new SpriteConfigData { alignType = (SpriteConfigData.Align)a, swapUVY = true });
-			Assert.Equal(new Vector3(-fx[a] * 4, -fy[a] * 6, 0), s.meshFilter.sharedMesh.vertices[3]);
+			Assert.Equal(new Vector3(1 - fx[a] * 4, 2 - fy[a] * 6, 0), s.meshFilter.sharedMesh.vertices[3]);
 		}
 		Assert.Equal(Vector2.zero, s.meshFilter.sharedMesh.uv[0]);
 

@@ -194,16 +194,22 @@ public class WindowTests
 	{
 		ScrollTouchArea area = new GameObject("Scroll").AddComponent<ScrollTouchArea>();
 		InputCamera cam = new GameObject("Camera").AddComponent<InputCamera>();
-		cam.camera.orthographicSize = 3.84f;
+		cam.camera.orthographicSize = 7.68f;
 		area.inputElement.SendAction(InputElement.InputAction.MOVE, new TouchInput(Vector2.zero, new Vector2(20f, 10f), cam));
 		Host.Step(0.1f);
 		Assert.True(area.scrollArea.isAnchored);
-		Assert.Equal(-0.1f, area.transform.localPosition.x, 4);
-		Assert.Equal(-0.05f, area.transform.localPosition.y, 4);
+		Assert.Equal(-0.2f, area.transform.localPosition.x, 4);
+		Assert.Equal(-0.1f, area.transform.localPosition.y, 4);
 
 		area.inputElement.SendAction(InputElement.InputAction.UP, new TouchInput(Vector2.zero, new Vector2(0f, 10f), cam));
 		Steps(2);
-		Assert.Equal(-0.05f - 0.02f - 0.018f, area.transform.localPosition.y, 4);
+		Assert.Equal(-0.1f - 0.02f - 0.018f, area.transform.localPosition.y, 4);
+
+		area.inputElement.SendAction(InputElement.InputAction.MOVE, new TouchInput(Vector2.zero, Vector2.zero, cam));
+		area.inputElement.SendAction(InputElement.InputAction.CANCELLED, new TouchInput(Vector2.zero, new Vector2(0f, -10f), cam));
+		Host.Step(0.1f);
+		Assert.False(area.scrollArea.isAnchored);
+		Assert.Equal(-0.1f - 0.02f - 0.018f + 0.02f, area.transform.localPosition.y, 4);
 	}
 
 	[Fact]
@@ -215,11 +221,14 @@ public class WindowTests
 		float last = -1f;
 		slider.onUpdate += f => last = f;
 		InputCamera cam = new GameObject("Camera").AddComponent<InputCamera>();
-		cam.camera.orthographicSize = 3.84f;
+		cam.camera.orthographicSize = 7.68f;
 		Host.Step(0.1f);
 		Assert.Equal(0.5f, last, 3);
 
 		slider.handle.SendAction(InputElement.InputAction.DOWN, new TouchInput(new Vector2(612f, 384f), Vector2.zero, cam));
+		slider.handle.SendAction(InputElement.InputAction.MOVE, new TouchInput(new Vector2(612f, 384f), Vector2.zero, cam));
+		Assert.Equal(2f, slider.handle.transform.position.x, 3);
+		Assert.Equal(0.75f, slider.bar.transform.localScale.x, 3);
 		slider.handle.SendAction(InputElement.InputAction.MOVE, new TouchInput(new Vector2(1024f, 384f), Vector2.zero, cam));
 		Assert.Equal(3f, slider.handle.transform.position.x, 3);
 		Assert.Equal(1f, slider.bar.transform.localScale.x, 3);

@@ -17,10 +17,5 @@ namespace UnityEngine
 		{
 			return a < b ? a : b;
 		}
-
-		public static float Abs(float f)
-		{
-			return System.Math.Abs(f);
-		}
 	}
 }
