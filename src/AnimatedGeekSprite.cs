@@ -54,6 +54,8 @@ public class AnimatedGeekSprite : MonoBehaviour
         {
             if (anim.name == name)
             {
+                if (currentAnimation != anim)
+                    Stop();
                 currentAnimation = anim;
                 isPlaying = true;
                 return true;
@@ -82,6 +84,8 @@ public class AnimatedGeekSprite : MonoBehaviour
     public void Stop()
     {
         isPlaying = false;
+        position = 0f;
+        frame = -1;
     }
 
     public void Pause()

@@ -78,7 +78,7 @@ public class GeekSprite : MonoBehaviour
 
 	public void SwapSprite(GeekSpriteReference newSprite, SpriteConfigData newConfig)
 	{
-		if (sprite == null || !newSprite.IsValid()) return;
+		if (newSprite == null || !newSprite.IsValid()) return;
 
 		config = newConfig;
 		this.sprite = newSprite;

@@ -253,7 +253,7 @@ public class MainLiteMenu : Window2
 		
 		// Progress is the fraction of the way from this level's threshold to the next. For
 		// example, with thresholds of 200 and 350 and 275 xp, the ratio is 75 / 150 = 0.5.
-		if(curLevel < GameSettings.instance.definition.xpLevels.Length -1)
+		if(curLevel < GameSettings.instance.definition.xpLevels.Length)
 		{
 			nextLevel = curLevel + 1;
 			int nextLevelXP = GameSettings.instance.definition.xpLevels[nextLevel - 1].xpRequired;
@@ -261,7 +261,7 @@ public class MainLiteMenu : Window2
 		}
 		else
 		{
-			// At the top levels there is no next threshold. -2 and a ratio of 0 are passed on to
+			// At the top level there is no next threshold. -2 and a ratio of 0 are passed on to
 			// MonkeyInfoPanel instead.
 			nextLevel = -2;
 			ratio = 0;

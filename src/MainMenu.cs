@@ -455,8 +455,8 @@ public class MainMenu : Window2
 		float ratio;
 		
 		// Progress example: with thresholds of 200 and 350 and 275 xp, the ratio is 0.5. At the
-		// top levels, -2 and a ratio of 0 are passed instead.
-		if(curLevel < GameSettings.instance.definition.xpLevels.Length -1)
+		// top level, -2 and a ratio of 0 are passed instead.
+		if(curLevel < GameSettings.instance.definition.xpLevels.Length)
 		{
 			nextLevel = curLevel + 1;
 			int nextLevelXP = GameSettings.instance.definition.xpLevels[nextLevel - 1].xpRequired;

@@ -7,7 +7,7 @@ public class MonkeyInfoPanel : MonoBehaviour
 	public tk2dTextMesh nextLevelLabel;
 	public ProgressSizing progressBar;
 	
-	// nextLevel is -2 at the top levels, where there is no next threshold.
+	// nextLevel is -2 at the top level, where there is no next threshold.
 	public void UpdateInfo(bool isUnlocked, string monkeyName, int level, int nextLevel, float ratio)
 	{
 		nameLabel.text = monkeyName.ToUpper();

@@ -33,6 +33,7 @@ public class MonkeyProfile
 		this.id = id;
 		this.dataId = dataId;
 		this.startXP = startXP;
+		xp = startXP;
 		
 		outfit = new Outfit();
 		outfit.onUpdated += OnOutfitUpdated;

@@ -15,6 +15,7 @@ public class DataTests
 		MonkeyProfile p = new MonkeyProfile(2, 2, 20);
 		int updates = 0;
 		p.onUpdated += () => updates++;
+		Assert.Equal(20, p.xp);
 		p.Populate(false, 10, "hat1", 0);
 		p.outfit.Clear(true);
 		p.outfit.LoadData("hat3,belt2");

@@ -27,9 +27,21 @@ public class SpriteTests
 	static GeekSprite Sprite(SpriteConfigData config)
 	{
 		GeekSprite s = new GameObject("s").AddComponent<GeekSprite>();
-		s.sprite = new GeekSpriteReference("col", "a");
-		s.SwapSprite(s.sprite, config);
+		s.SwapSprite(new GeekSpriteReference("col", "a"), config);
 		return s;
+	}
+
+	GeekSpriteAnimation Animation(string name, params string[] textures)
+	{
+		GeekSpriteAnimation a = new GeekSpriteAnimation { name = name, frameRate = 10 };
+		foreach (string t in textures)
+		{
+			AnimatedGeekSpriteReference r = new AnimatedGeekSpriteReference("col", t);
+			r.config.scale = a.sprites.Count + 1;
+			a.sprites.Add(r);
+		}
+		col.animations.Add(a);
+		return a;
 	}
 
 	[Fact]
@@ -66,6 +78,7 @@ public class SpriteTests
 		Assert.Equal(Vector2.zero, s.meshFilter.sharedMesh.uv[0]);
 
 		s.SwapSprite(new GeekSpriteReference("col", "none"));
+		s.SwapSprite(null);
 		Assert.Equal(9, rebuilt);
 		Assert.Equal("b", s.sprite.textureGUID);
 	}
@@ -73,20 +86,13 @@ public class SpriteTests
 	[Fact]
 	public void AnimationShowsFrameOfTimeAndHoldsWhenPausedOrCleared()
 	{
-		GeekSpriteAnimation walk = new GeekSpriteAnimation { name = "walk", frameRate = 10 };
-		foreach (string t in new[] { "a", "b", "a" })
-		{
-			AnimatedGeekSpriteReference r = new AnimatedGeekSpriteReference("col", t);
-			r.config.scale = walk.sprites.Count + 1;
-			walk.sprites.Add(r);
-		}
-		col.animations.Add(walk);
+		GeekSpriteAnimation walk = Animation("walk", "a", "b", "a"), run = Animation("run", "b", "a");
 		AnimatedGeekSprite anim = new GameObject("s").AddComponent<AnimatedGeekSprite>();
 		GeekSprite s = anim.GetComponent<GeekSprite>();
 		s.sprite = new GeekSpriteReference("col", "a");
 		anim.speedMulti = 2;
 
-		Assert.False(anim.Play("run"));
+		Assert.False(anim.Play("jump"));
 		Assert.True(anim.Play("walk"));
 		foreach (float[] step in new[] { new[] { .06f, 2 }, new[] { .1f, 1 }, new[] { .1f, 3 } })
 		{
@@ -101,9 +107,12 @@ public class SpriteTests
 		anim.Play("walk");
 		Host.Step(.1f);
 		Assert.Equal(2, s.config.scale);
+		anim.Play("run");
+		Host.Step(.01f);
+		Assert.Same(run.sprites[0], s.sprite);
 		anim.ClearAnimation();
 		Host.Step(.1f);
-		Assert.Equal(2, s.config.scale);
+		Assert.Same(run.sprites[0], s.sprite);
 		Assert.Null(anim.currentAnimation);
 	}
 }
