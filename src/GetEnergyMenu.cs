@@ -153,10 +153,9 @@ public class GetEnergyMenu : Window2
                 macInfo1.gameObject.SetActiveRecursively(true);
                 macInfo2.gameObject.SetActiveRecursively(true);
                 macDownloadNow.gameObject.SetActiveRecursively(true);
-                // macInfo2 is already a tk2dTextMesh, so this looks up the component on the same
-                // object. The text takes the gems label, upper-cased.
-                this.macInfo2.GetComponent<tk2dTextMesh>().text = GameSettings.instance.definition.macFullyLoadedGemsLabel.ToUpper();
-                this.macInfo2.GetComponent<tk2dTextMesh>().Commit();
+                // The text takes the gems label, upper-cased.
+                this.macInfo2.text = GameSettings.instance.definition.macFullyLoadedGemsLabel.ToUpper();
+                this.macInfo2.Commit();
             }
             else
             {         

@@ -151,8 +151,8 @@ public class GetGemsMenu : Window2
                 macInfo1.gameObject.SetActiveRecursively(true);
                 macInfo2.gameObject.SetActiveRecursively(true);
                 macDownloadNow.gameObject.SetActiveRecursively(true);
-                this.macInfo2.GetComponent<tk2dTextMesh>().text = GameSettings.instance.definition.macFullyLoadedGemsLabel.ToUpper();
-                this.macInfo2.GetComponent<tk2dTextMesh>().Commit();
+                this.macInfo2.text = GameSettings.instance.definition.macFullyLoadedGemsLabel.ToUpper();
+                this.macInfo2.Commit();
             }
             else
             {
