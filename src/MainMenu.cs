@@ -460,7 +460,7 @@ public class MainMenu : Window2
 		{
 			nextLevel = curLevel + 1;
 			int nextLevelXP = GameSettings.instance.definition.xpLevels[nextLevel - 1].xpRequired;
-			ratio = (monkey.xp - curLevelXP) * 1.0f/(nextLevelXP - curLevelXP) * 1.0f;
+			ratio = (monkey.xp - curLevelXP) * 1.0f/(nextLevelXP - curLevelXP);
 		}
 		else
 		{
