@@ -177,10 +177,10 @@ public class PurchaseManager : StaticScript
         if (products == null)
             return null;
 
-        foreach (var ePurchaseType in products)
+        foreach (var product in products)
         {
-            if (ePurchaseType.identifier == identifier)
-                return ePurchaseType;
+            if (product.identifier == identifier)
+                return product;
         }
 
         return null;
@@ -212,10 +212,10 @@ public class PurchaseManager : StaticScript
 
     private void HandleStoreKitManagerProductListReceived(List<StoreKitProduct> productList)
     {
-        List<PurchaseProduct> productList2 = new List<PurchaseProduct>();
+        List<PurchaseProduct> purchaseProducts = new List<PurchaseProduct>();
         foreach (StoreKitProduct product in productList)
         {
-            PurchaseProduct product2 = new PurchaseProduct(
+            PurchaseProduct purchaseProduct = new PurchaseProduct(
                 product.productIdentifier,
                 product.title,
                 product.description,
@@ -224,9 +224,9 @@ public class PurchaseManager : StaticScript
                 product.currencyCode,
                 product.formattedPrice
             );
-            productList2.Add(product2);
+            purchaseProducts.Add(purchaseProduct);
         }
-        products = productList2;
+        products = purchaseProducts;
         RaiseUpdateEvent();
     }
 
